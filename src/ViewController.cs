@@ -63,9 +63,12 @@ public class ViewController : MonoBehaviour
 		Quaternion xQuaternion = Quaternion.AngleAxis (rotationX, Vector3.up);
 		Quaternion yQuaternion = Quaternion.AngleAxis (rotationY, -Vector3.right);
 		
-		// Dividing by timeScale keeps the Slerp speed unchanged in slow motion; at timeScale 0
-		// this divides by zero.
+		// Dividing by timeScale keeps the Slerp speed unchanged in slow motion; while paused
+		// (timeScale 0) the view is left as it is, as in 3D.
+		if(Time.timeScale>0)
+		{
 		myTransform.rotation =Quaternion.Slerp(myTransform.rotation,xQuaternion * yQuaternion,MainDefines.MOUSE_LOOK_SMOOTH_SPEED*Time.smoothDeltaTime*60/Time.timeScale);
+		}
 
 	   }
 	   else if(Time.timeSinceLevelLoad>1)
