@@ -145,7 +145,7 @@ public static class ExampleScene
  frame++;
  }
 
- private static HumanType[] Shown()
+ public static HumanType[] Shown()
  {
  return Object.FindObjectsOfType<HumanType>().Where(h=>h!=Player).ToArray();
  }

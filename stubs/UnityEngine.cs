@@ -24,7 +24,7 @@ public static class Engine
  Time.timeSinceLevelLoad+=Time.deltaTime;
  foreach(string method in new[]{"Start","FixedUpdate","Update"})
  {
-  foreach(MonoBehaviour behaviour in objects.Where(o=>o.activeInHierarchy).SelectMany(o=>o.components).OfType<MonoBehaviour>().ToList())
+  foreach(MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
   {
   if(behaviour.gameObject.activeInHierarchy==false){continue;}
   if(started.Add(behaviour)){Call(behaviour,"Start");}

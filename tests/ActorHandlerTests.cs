@@ -16,14 +16,9 @@ public class ActorHandlerTests : SceneTest
  return GameObject.Find(root).transform.Cast<Transform>();
  }
 
- private static IEnumerable<HumanType> Shown()
- {
- return Object.FindObjectsOfType<HumanType>().Where(h=>h!=ExampleScene.Player);
- }
-
  private static string[] ShownPositions()
  {
- return Shown().Select(h=>h.transform.position.ToString()).OrderBy(p=>p).ToArray();
+ return ExampleScene.Shown().Select(h=>h.transform.position.ToString()).OrderBy(p=>p).ToArray();
  }
 
  private static int Level(params string[] lines)
@@ -51,7 +46,7 @@ public class ActorHandlerTests : SceneTest
  {
  Play("frames 1");
  Assert.Equal(new[]{"(-10,0,5)","(0,0,20)","(10,0,0)"},ShownPositions());
- Assert.True(Shown().All(h=>h.Alive));
+ Assert.True(ExampleScene.Shown().All(h=>h.Alive));
  Play("player 300 0","frames 2");
  Assert.Equal(new[]{"(300,0,0)"},ShownPositions());
  }
@@ -61,14 +56,14 @@ public class ActorHandlerTests : SceneTest
  {
  new GameObject("Spawner").AddComponent<ActorTypeGeneratorPoint>();
  Play("frames 1");
- Assert.Equal(2,Shown().Count(h=>h.policeman==false));
+ Assert.Equal(2,ExampleScene.Shown().Count(h=>h.policeman==false));
  }
 
  [Fact]
  public void PoliceKillsRaiseTheWantedLevelUntilItFallsBack()
  {
  Assert.Equal(0,Level("frames 1","kill Pedestrian_A","kill Pedestrian_A","kill Pedestrian_A","frames 1"));
- HumanType police=Shown().Single(h=>h.policeman);
+ HumanType police=ExampleScene.Shown().Single(h=>h.policeman);
  Assert.False(police.killerBehaviour || police.GetComponent<MapMarker>().isActive);
  Assert.Equal(1,Level("kill Policeman","frames 1"));
  Assert.True(police.killerBehaviour && police.GetComponent<MapMarker>().isActive && SoundHandler.Singleton.policeSiren.isPlaying);
@@ -135,7 +130,7 @@ public class ActorHandlerTests : SceneTest
  Assert.False(Actors.GetHumanTypeNear(ExampleScene.Player.transform));
  Play("player 10 0","frames 1");
  Assert.True(Actors.GetHumanTypeNear(ExampleScene.Player.transform));
- Shown().Single(h=>h.transform.position.x==10).Alive=false;
+ ExampleScene.Shown().Single(h=>h.transform.position.x==10).Alive=false;
  Assert.False(Actors.GetHumanTypeNear(ExampleScene.Player.transform));
  }
 }
