@@ -19,6 +19,8 @@ public class ViewController : MonoBehaviour
 
 	public float rotationX = 0f;
 	private float rotationY = 0f;
+	private float minimumX3D;
+	private float maximumX3D;
 	
 	private Quaternion originalRotation;
 	private Transform myTransform;
@@ -45,6 +47,8 @@ public class ViewController : MonoBehaviour
      }
    
      sensitivityAmt=sensitivity;
+     minimumX3D=minimumX;
+     maximumX3D=maximumX;
      }
 
 	// Update is called once per frame
@@ -54,7 +58,7 @@ public class ViewController : MonoBehaviour
      {
       if(TotalHandler.Singleton.MainActor)
       {
-       // In 2D both limits are set to the target angle, so the later clamp pins rotationX there.
+       // In 2D both limits are set to the target angle; back in 3D the kept limits are put back.
        if(TotalHandler.Singleton.sceneIn2D==true)
 	   {
 	    minimumX=TotalHandler.Singleton.MainActor.TargetRotation2D;
@@ -100,6 +104,8 @@ public class ViewController : MonoBehaviour
 		 }
 		
 		
+		minimumX=minimumX3D;
+		maximumX=maximumX3D;
 		rotationX=ClampAngle(rotationX, minimumX, maximumX);
 		rotationY=ClampAngle(rotationY, minimumY, maximumY);
 		

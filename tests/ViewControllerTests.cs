@@ -33,6 +33,8 @@ public class ViewControllerTests : SceneTest
  public void A2DSceneTurnsTheViewToTheMainActorsAngle()
  {
  Assert.InRange(Yaw("2d 90","frames 60"),89,91);
+ // Back in 3D, swipes turn the view again.
+ Assert.InRange(Yaw("2d off","touch 1000 300 10 0","frames 30"),110,150);
  }
 
  [Fact]
