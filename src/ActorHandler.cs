@@ -106,13 +106,13 @@ public class ActorHandler : MonoBehaviour
   }
   }
 
-  GameObject rootContainer2=SystemFunctions.GenerateNewRootGameObject("Policemen");
+  GameObject rootPolicemanContainer=SystemFunctions.GenerateNewRootGameObject("Policemen");
   for(int i=0;i<PolicemanPrefabList.Count;i++)
   {
   if(PolicemanPrefabList[i])
   {
   GameObject newSelection=GameObject.Instantiate(PolicemanPrefabList[i].gameObject) as GameObject;
-  newSelection.transform.parent= rootContainer2.transform;
+  newSelection.transform.parent= rootPolicemanContainer.transform;
   newSelection.name="Policeman_"+(i+1);
 
   HumanType humanType=newSelection.GetComponent<HumanType>();
